@@ -1,0 +1,162 @@
+using Invector.CharacterController;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Invector;
+
+/// <summary>
+/// Places one enemy and its patrol route for the level saved under "Levelnumber", and when it dies,
+/// drops a health pickup once and shows a short hint.
+/// </summary>
+public class Enemy1 : MonoBehaviour
+{
+    public v_AIController enemy;
+    public AudioSource collectsound;
+    public vCharacter chr;
+    public GameObject levelfailpanel, instruction;
+    public GameObject key, dollar;
+    public GameObject lvl_1_pos1, lvl_2_pos1, lvl_3_pos1, lvl_4_pos1, lvl_5_pos1, lvl_6_pos1, lvl_7_pos1, lvl_8_pos1;
+    Vector3 dollar_position,enemy_pos;
+    public vWaypointArea lvl1waypoint1 ,lvl2waypoint1, lvl3waypoint1, lvl4waypoint, lvl5waypoint1, lvl6waypoint, lvl7waypoint1, lvl8waypoint2;
+
+    public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
+    int count;
+    bool chk;
+    float totalhealth, newhealth;
+
+    public static bool temp = false;
+    // Use this for initialization
+    void Start()
+    {
+        chk = false;
+        key.SetActive(false);
+        dollar.SetActive(false);
+
+        // Levels 9 and up reuse the layouts of 1 to 8, so each block matches two or three level
+        // numbers; a level matched by no block leaves the enemy where the scene placed it.
+        if (PlayerPrefs.GetInt("Levelnumber") == 1 ||PlayerPrefs.GetInt("Levelnumber") == 9)
+        {
+            enemy_pos = lvl_1_pos1.transform.localPosition;
+            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.pathArea = lvl1waypoint1;
+        }
+        if (PlayerPrefs.GetInt("Levelnumber") == 2 || PlayerPrefs.GetInt("Levelnumber") == 10)
+        {
+            enemy_pos = lvl_2_pos1.transform.localPosition;
+            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.pathArea = lvl2waypoint1;
+        }
+        if (PlayerPrefs.GetInt("Levelnumber") == 3  || PlayerPrefs.GetInt("Levelnumber") == 11)
+        {
+            enemy_pos = lvl_3_pos1.transform.localPosition;
+            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.pathArea = lvl3waypoint1;
+        }
+        if (PlayerPrefs.GetInt("Levelnumber") == 4 || PlayerPrefs.GetInt("Levelnumber") == 12 || PlayerPrefs.GetInt("Levelnumber") == 19)
+        {
+            enemy_pos = lvl_4_pos1.transform.localPosition;
+            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.pathArea = lvl4waypoint;
+        }
+        if (PlayerPrefs.GetInt("Levelnumber") == 5 || PlayerPrefs.GetInt("Levelnumber") == 13 || PlayerPrefs.GetInt("Levelnumber") == 17)
+        {
+            enemy_pos = lvl_5_pos1.transform.localPosition;
+            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.pathArea = lvl5waypoint1;
+        }
+        if (PlayerPrefs.GetInt("Levelnumber") == 6 || PlayerPrefs.GetInt("Levelnumber") == 14 || PlayerPrefs.GetInt("Levelnumber") == 20)
+        {
+            // Levels 6, 14 and 20 use the lvl_8 position and route, while levels 8, 16 and 18
+            // further down use lvl_6.
+            enemy_pos = lvl_8_pos1.transform.localPosition;
+            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.pathArea = lvl8waypoint2;
+        }
+        if (PlayerPrefs.GetInt("Levelnumber") == 7 || PlayerPrefs.GetInt("Levelnumber") == 15)
+        {
+            enemy_pos = lvl_7_pos1.transform.localPosition;
+            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.pathArea = lvl7waypoint1;
+        }
+        if (PlayerPrefs.GetInt("Levelnumber") == 8 || PlayerPrefs.GetInt("Levelnumber") == 16 || PlayerPrefs.GetInt("Levelnumber") == 18)
+        {
+            enemy_pos = lvl_6_pos1.transform.localPosition;
+            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.pathArea = lvl6waypoint;
+        }
+        // The static flag is shared by every Enemy1 in the scene and lives past scene loads, so it
+        // is cleared here so the drop can happen again on a restart.
+        temp = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // This check runs every frame while the player is dead, so a new OnFail coroutine starts
+        // each frame; each of them runs the same fail steps after its own 2.5 second wait.
+        if (chr.currentHealth <= 0)
+        {
+            StartCoroutine("OnFail");
+        }
+        if (!chk)
+            bounce();
+    }
+
+    /// <summary>
+    /// Waits 2.5 seconds, hides the game UI and every camera, then shows the fail panel and the ad.
+    /// </summary>
+    IEnumerator OnFail()
+    {
+        yield return new WaitForSeconds(2.5f);
+        uicanves.SetActive(false);
+        adcanves.SetActive(true);
+        thirdcamera.SetActive(false);
+        cam1.SetActive(false);
+        cam2.SetActive(false);
+        cam3.SetActive(false);
+        cam4.SetActive(false);
+        levelfailpanel.SetActive(true);
+        GoogleMobileAdsDemoScript.instance.Losser();
+        // A near-zero time scale stops the game in practice while staying above zero.
+        Time.timeScale = 0.0001f;
+        AudioListener.pause = true;
+    }
+
+    void bounce()
+    {
+        // A health of 0.1 or lower counts as defeated; chk stops further checks for this instance,
+        // and temp allows only one drop across all Enemy1 instances.
+        if (enemy.currentHealth <= 0.1f && temp == false)
+        {
+            dollar_position = enemy.transform.localPosition;
+            // The pickup appears 2.5 units along x, 0.8 along y and 1 along z from the enemy, in
+            // local space; an enemy at (10, 0, 4) gives (12.5, 0.8, 5).
+            dollar.transform.localPosition = new Vector3(dollar_position.x + 2.5f, dollar_position.y + 0.8f, dollar_position.z + 1f);
+            chk = true;
+            dollar.SetActive(true);
+            StartCoroutine("showdollar");
+            temp = true;
+        }
+    }
+
+    IEnumerator showdollar()
+    {
+        // Selects the hint text before the hint object is shown.
+        AnimatedText.stringIndex = 1;
+        instruction.SetActive(true);
+        yield return new WaitForSeconds(2.5f);
+        instruction.SetActive(false);
+    }
+    void OnTriggerEnter(Collider obejct)
+    {
+        if (obejct.gameObject.tag == "dollar")
+        {
+            collectsound.Play();
+            dollar.SetActive(false);
+            // This adds the current health plus 25, so 40 health becomes 40 + (40 + 25) = 105.
+            chr.currentHealth = chr.currentHealth + (chr.currentHealth + 25);
+        }
+    }
+}

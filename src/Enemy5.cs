@@ -1,0 +1,79 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Invector;
+using Invector.CharacterController;
+
+/// <summary>
+/// Fifth enemy, moved only on layout 5 (levels 5, 13 and 17) and given no route; it drops nothing
+/// when defeated.
+/// </summary>
+public class Enemy5 : MonoBehaviour {
+    public v_AIController enemy;
+    public vCharacter chr;
+    public GameObject levelfailpanel;
+    public GameObject key;
+    public GameObject dollar;
+    public GameObject lvl_5_pos3;
+    Vector3 enemy_pos;
+    public vWaypointArea lvl5waypoint;
+
+    public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
+
+    int count;
+    bool chk;
+    public static bool temp;
+
+
+    public static bool isgetkey = false;
+    // Use this for initialization
+    void Start ()
+    {
+        chk = false;
+        if (PlayerPrefs.GetInt("Levelnumber") == 5 || PlayerPrefs.GetInt("Levelnumber") == 13 || PlayerPrefs.GetInt("Levelnumber") == 17)
+        {
+            enemy_pos = lvl_5_pos3.transform.localPosition;
+            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);            
+        }
+        temp = false;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        // Unlike the other enemy scripts, this one counts the player as dead at 0.1 health or
+        // below, and it starts a new fail coroutine every frame from then on.
+        if (chr.currentHealth <= 0.1f)
+        {
+            StartCoroutine("OnFail");
+        }
+        if (!chk)
+            bounce();
+	}
+
+    IEnumerator OnFail()
+    {                
+        yield return new WaitForSeconds(2.5f);
+        uicanves.SetActive(false);
+        adcanves.SetActive(true);
+        thirdcamera.SetActive(false);
+        cam1.SetActive(false);
+        cam2.SetActive(false);
+        cam3.SetActive(false);
+        cam4.SetActive(false);
+        levelfailpanel.SetActive(true);
+        GoogleMobileAdsDemoScript.instance.Losser();
+        Time.timeScale = 0.0001f;
+        AudioListener.pause = true;
+    }
+
+    void bounce()
+    {
+        // Defeat here needs health of 0 or lower, not 0.1, and it only sets the flags.
+        if (enemy.currentHealth <= 0f)
+        {
+            chk = true;
+            temp = true;
+        }
+    }
+}
