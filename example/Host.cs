@@ -30,12 +30,16 @@ public static class Host
             Command(line);
     }
 
+    static Host()
+    {
+        SceneManager.scenes["Loading"] = LoadingScene;
+        SceneManager.scenes["MainMenu"] = MainMenuScene;
+        SceneManager.scenes["GamePlay"] = GamePlayScene;
+    }
+
     /// <summary>Loads a scene and runs the frame that starts it.</summary>
     public static void Open(string scene)
     {
-        SceneManager.scenes["Loading"] = () => Make("Loading").AddComponent<Loading>();
-        SceneManager.scenes["MainMenu"] = MainMenuScene;
-        SceneManager.scenes["GamePlay"] = GamePlayScene;
         SceneManager.LoadScene(scene);
         Frame(0);
     }
@@ -44,6 +48,12 @@ public static class Host
     {
         // A scene loaded at the end of a frame starts in the next one; it is run at once.
         if (SceneManager.Frame(seconds)) SceneManager.Frame(0);
+    }
+
+    static void LoadingScene()
+    {
+        made.Clear();
+        Make("Loading").AddComponent<Loading>();
     }
 
     static void MainMenuScene()

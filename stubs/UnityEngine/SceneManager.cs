@@ -66,14 +66,7 @@ namespace UnityEngine.SceneManagement
                     }
             }
             foreach (MonoBehaviour script in Running())
-            {
-                if (!script.started)
-                {
-                    script.started = true;
-                    script.Send("Start");
-                }
                 if (script.enabled && script.gameObject.activeSelf) script.Send("Update");
-            }
             foreach (Routine routine in routines.ToArray())
                 if (routine.frame < frame && routine.due <= Time.time && !Step(routine)) routines.Remove(routine);
             if (pending == null) return false;
