@@ -187,8 +187,10 @@ public static class Host
         KeyValuePair<string, string>[] changed = after.Where(p => before.ContainsKey(p.Key) ? before[p.Key] != p.Value
             : p.Value == "shown" || p.Key.Contains(' ') && p.Value != "").ToArray();
         foreach (string state in new[] { "shown", "hidden", "enabled", "disabled" })
-            if (changed.Any(p => p.Value == state && !p.Key.Contains(' ')))
-                Console.WriteLine(state + ": " + string.Join(", ", changed.Where(p => p.Value == state && !p.Key.Contains(' ')).Select(p => p.Key)));
+        {
+            string[] names = changed.Where(p => p.Value == state && !p.Key.Contains(' ')).Select(p => p.Key).ToArray();
+            if (names.Length > 0) Console.WriteLine(state + ": " + string.Join(", ", names));
+        }
         foreach (KeyValuePair<string, string> text in changed.Where(p => p.Key.Contains(' ')))
             Console.WriteLine(text.Key + ": " + text.Value);
     }

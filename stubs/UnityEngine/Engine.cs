@@ -106,7 +106,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         bool awoken;
         internal bool started;
 
@@ -122,10 +122,9 @@ namespace UnityEngine
 
         internal object Send(string methodName, params object[] args)
         {
-            string key = GetType().FullName + "." + methodName;
             MethodInfo method;
-            if (!methods.TryGetValue(key, out method))
-                methods[key] = method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (!methods.TryGetValue((GetType(), methodName), out method))
+                methods[(GetType(), methodName)] = method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (method == null) return null;
             try
             {
