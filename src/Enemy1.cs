@@ -23,7 +23,7 @@ public class Enemy1 : MonoBehaviour
 
     public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
     int count;
-    bool chk;
+    bool chk, isfail;
     float totalhealth, newhealth;
 
     public static bool temp = false;
@@ -94,10 +94,11 @@ public class Enemy1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // This check runs every frame while the player is dead, so a new OnFail coroutine starts
-        // each frame; each of them runs the same fail steps after its own 2.5 second wait.
-        if (chr.currentHealth <= 0)
+        // The first frame the player is dead starts OnFail; isfail keeps later frames from
+        // starting it again.
+        if (chr.currentHealth <= 0 && !isfail)
         {
+            isfail = true;
             StartCoroutine("OnFail");
         }
         if (!chk)

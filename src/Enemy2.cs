@@ -22,7 +22,7 @@ public class Enemy2 : MonoBehaviour {
     public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
 
     int count;
-    bool chk;
+    bool chk, isfail;
     public static bool temp;
 
 
@@ -89,9 +89,10 @@ public class Enemy2 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // While the player is dead, a new fail coroutine starts every frame.
-        if (chr.currentHealth <= 0)
+        // The player's death starts the fail coroutine once.
+        if (chr.currentHealth <= 0 && !isfail)
         {
+            isfail = true;
             StartCoroutine("OnFail");
         }
         if(!chk)

@@ -22,7 +22,7 @@ public class Enemy3 : MonoBehaviour {
     public vWaypointArea lvl2waypoint, lvl5waypoint, lvl6waypoint, lvl7waypoint2, lvl8waypoint2;
 
     int count;
-    bool chk;
+    bool chk, isfail;
     public static bool temp;
 
 
@@ -68,9 +68,10 @@ public class Enemy3 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Starts a new fail coroutine every frame while the player's health is zero or lower.
-        if (chr.currentHealth <= 0)
+        // Starts the fail coroutine once when the player's health is zero or lower.
+        if (chr.currentHealth <= 0 && !isfail)
         {
+            isfail = true;
             StartCoroutine("OnFail");
         }
         if (!chk)

@@ -23,7 +23,7 @@ public class Enemy4 : MonoBehaviour {
     public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
 
     int count;
-    bool chk;
+    bool chk, isfail;
     public static bool temp;
 
 
@@ -63,9 +63,10 @@ public class Enemy4 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // A new fail coroutine starts each frame while the player is dead.
-        if (chr.currentHealth <= 0)
+        // The fail coroutine starts once when the player is dead.
+        if (chr.currentHealth <= 0 && !isfail)
         {
+            isfail = true;
             StartCoroutine("OnFail");
         }
         if (!chk)

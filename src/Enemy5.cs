@@ -22,7 +22,7 @@ public class Enemy5 : MonoBehaviour {
     public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
 
     int count;
-    bool chk;
+    bool chk, isfail;
     public static bool temp;
 
 
@@ -42,9 +42,10 @@ public class Enemy5 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Unlike the other enemy scripts, this one counts the player as dead at 0.1 health or
-        // below, and it starts a new fail coroutine every frame from then on.
-        if (chr.currentHealth <= 0.1f)
+        // below, and it starts the fail coroutine once.
+        if (chr.currentHealth <= 0.1f && !isfail)
         {
+            isfail = true;
             StartCoroutine("OnFail");
         }
         if (!chk)

@@ -232,11 +232,12 @@ private int winlayer,doorlayer;
 		}
 		if(col.gameObject.tag=="free")
 		{
-			// On levels 1 and 9, reaching the "free" zone closes the jail again and starts the win
-			// sequence.
+			// On levels 1 and 9, reaching the "free" zone closes the jail again, stops the clock and
+			// starts the win sequence.
 			if(PlayerPrefs.GetInt("Levelnumber")==1 || PlayerPrefs.GetInt("Levelnumber")==9)
 			{
 				jaildoor1.SetBool("open",false);
+				timevalue=true;
 				StartCoroutine("OnComplete");
 			}
 

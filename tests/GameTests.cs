@@ -168,7 +168,8 @@ public class GameTests : IDisposable
     public void Level_one_is_won_through_the_key_and_the_jail()
     {
         Level(1);
-        Run("touch door_cube", "hit enemy1 100", "hit enemy2 100", "touch jaildoor");
+        // Three seconds are left when the player walks free: the clock stops for the win.
+        Run("wait 117", "touch door_cube", "hit enemy1 100", "hit enemy2 100", "touch jaildoor");
         Assert.Contains("doorcell1: open = True", output.ToString());
         Assert.True(Shown("instruction"));
         Assert.True(Shown("dollar"));
@@ -178,6 +179,7 @@ public class GameTests : IDisposable
         Assert.True(Shown("activekey"));
         Assert.Contains("jaildoor1: open = True", output.ToString());
         Assert.True(Shown("levelcompletepanel"));
+        Assert.False(Shown("levelfailpanel"));
         Assert.Equal(2, PlayerPrefs.GetInt("Levelnumber"));
         Assert.Contains("ad: winner", output.ToString());
 
@@ -203,15 +205,20 @@ public class GameTests : IDisposable
     }
 
     [Fact]
-    public void The_players_death_shows_the_fail_panel_and_the_loss_ad()
+    public void The_players_death_shows_the_fail_panel_and_the_loss_ad_once_a_guard()
     {
-        Level(1);
+        Level(5);
         Run("hit Character 100", "wait 2.4");
         Assert.False(Shown("levelfailpanel"));
         Run("wait 0.2");
         Assert.True(Shown("levelfailpanel"));
-        Assert.Contains("ad: losser", output.ToString());
+        Assert.Equal(5, Losses());
+        // Later frames of the frozen fail panel start no more fail coroutines.
+        Run("wait 400");
+        Assert.Equal(5, Losses());
     }
+
+    int Losses() { return output.ToString().Split("ad: losser").Length - 1; }
 
     [Fact]
     public void Pause_resume_and_the_end_buttons()
