@@ -138,9 +138,9 @@ public class Enemy2 : MonoBehaviour {
         yield return new WaitForSeconds(2.5f);
         instruction.SetActive(false);
     }
-    void OnTriggerEnter(Collider obejct)
+    void OnTriggerEnter(Collider col)
     {
-        if (obejct.gameObject.tag == "key")
+        if (col.gameObject.tag == "key")
         {
             collectsound.Play();
             // isgetkey is static, so other scripts can read it, and it stays true until something

@@ -119,9 +119,9 @@ public class Enemy3 : MonoBehaviour {
         yield return new WaitForSeconds(2.5f);
         instruction.SetActive(false);
     }
-    void OnTriggerEnter(Collider obejct)
+    void OnTriggerEnter(Collider col)
     {
-        if (obejct.gameObject.tag == "dollar")
+        if (col.gameObject.tag == "dollar")
         {
             collectsound.Play();
             dollar.SetActive(false);

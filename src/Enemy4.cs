@@ -102,9 +102,9 @@ public class Enemy4 : MonoBehaviour {
         }
     }
 
-    void OnTriggerEnter(Collider obejct)
+    void OnTriggerEnter(Collider col)
     {
-        if (obejct.gameObject.tag == "dollar")
+        if (col.gameObject.tag == "dollar")
         {
             collectsound.Play();
             dollar.SetActive(false);
