@@ -26,7 +26,7 @@ public class Enemy1 : MonoBehaviour
     bool chk, isfail;
     float totalhealth, newhealth;
 
-    public static bool temp = false;
+    public static bool isdefeated = false;
     // Use this for initialization
     void Start()
     {
@@ -88,7 +88,7 @@ public class Enemy1 : MonoBehaviour
         }
         // The static flag is shared by every Enemy1 in the scene and lives past scene loads, so it
         // is cleared here so the drop can happen again on a restart.
-        temp = false;
+        isdefeated = false;
     }
 
     // Update is called once per frame
@@ -128,8 +128,8 @@ public class Enemy1 : MonoBehaviour
     void bounce()
     {
         // A health of 0.1 or lower counts as defeated; chk stops further checks for this instance,
-        // and temp allows only one drop across all Enemy1 instances.
-        if (enemy.currentHealth <= 0.1f && temp == false)
+        // and isdefeated allows only one drop across all Enemy1 instances.
+        if (enemy.currentHealth <= 0.1f && isdefeated == false)
         {
             dollar_position = enemy.transform.localPosition;
             // The pickup appears 2.5 units along x, 0.8 along y and 1 along z from the enemy, in
@@ -138,7 +138,7 @@ public class Enemy1 : MonoBehaviour
             chk = true;
             dollar.SetActive(true);
             StartCoroutine("showdollar");
-            temp = true;
+            isdefeated = true;
         }
     }
 

@@ -23,7 +23,7 @@ public class Enemy2 : MonoBehaviour {
 
     int count;
     bool chk, isfail;
-    public static bool temp;
+    public static bool isdefeated;
 
 
     public static bool isgetkey = false;
@@ -82,9 +82,9 @@ public class Enemy2 : MonoBehaviour {
             enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
             enemy.pathArea = lvl6waypoint;
         }
-        // temp is static and shared by every Enemy2 across scene loads, so it is reset here to
+        // isdefeated is static and shared by every Enemy2 across scene loads, so it is reset here to
         // allow the key drop again after a reload.
-        temp = false;
+        isdefeated = false;
 	}
 	
 	// Update is called once per frame
@@ -117,8 +117,8 @@ public class Enemy2 : MonoBehaviour {
 
     void bounce()
     {
-        // Only one key is dropped across all Enemy2 instances, because temp is static.
-        if (enemy.currentHealth <= 0.1f && temp == false)
+        // Only one key is dropped across all Enemy2 instances, because isdefeated is static.
+        if (enemy.currentHealth <= 0.1f && isdefeated == false)
         {
             key_position = enemy.transform.localPosition;
             chk = true;
@@ -129,7 +129,7 @@ public class Enemy2 : MonoBehaviour {
             AnimatedText.stringIndex = 1;
             instruction.SetActive(true);
             StartCoroutine("showkey");
-            temp = true;
+            isdefeated = true;
         }
     }
 

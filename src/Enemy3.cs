@@ -23,7 +23,7 @@ public class Enemy3 : MonoBehaviour {
 
     int count;
     bool chk, isfail;
-    public static bool temp;
+    public static bool isdefeated;
 
 
     public static bool isgetkey = false;
@@ -63,7 +63,7 @@ public class Enemy3 : MonoBehaviour {
             enemy.pathArea = lvl6waypoint;
         }
         // Resets the static drop flag that is shared by all Enemy3 instances.
-        temp = false;
+        isdefeated = false;
 	}
 	
 	// Update is called once per frame
@@ -98,7 +98,7 @@ public class Enemy3 : MonoBehaviour {
     {
         // A health of 0.1 or lower counts as defeated, and only the first Enemy3 to reach it drops
         // the pickup.
-        if (enemy.currentHealth <= 0.1f && temp == false)
+        if (enemy.currentHealth <= 0.1f && isdefeated == false)
         {
             Debug.Log("enemy_2");
             dollar_position = enemy.transform.localPosition;
@@ -107,7 +107,7 @@ public class Enemy3 : MonoBehaviour {
             chk = true;
             dollar.SetActive(true);
             StartCoroutine("showdollar");
-            temp = true;
+            isdefeated = true;
         }
     }
 

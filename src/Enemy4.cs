@@ -24,7 +24,7 @@ public class Enemy4 : MonoBehaviour {
 
     int count;
     bool chk, isfail;
-    public static bool temp;
+    public static bool isdefeated;
 
 
     public static bool isgetkey = false;
@@ -58,7 +58,7 @@ public class Enemy4 : MonoBehaviour {
             enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);            
         }
         // Resets the static drop flag shared by all Enemy4 instances.
-        temp = false;
+        isdefeated = false;
 	}
 	
 	// Update is called once per frame
@@ -91,14 +91,14 @@ public class Enemy4 : MonoBehaviour {
 
     void bounce()
     {
-        if (enemy.currentHealth <= 0.1f && temp == false)
+        if (enemy.currentHealth <= 0.1f && isdefeated == false)
         {
             dollar_position = enemy.transform.localPosition;
             // The pickup is placed at (2.5, 0.8, 1) from the enemy's local position.
             dollar.transform.localPosition = new Vector3(dollar_position.x + 2.5f, dollar_position.y + 0.8f, dollar_position.z + 1f);
             chk = true;
             dollar.SetActive(true);
-            temp = true;
+            isdefeated = true;
         }
     }
 

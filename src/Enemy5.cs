@@ -23,7 +23,7 @@ public class Enemy5 : MonoBehaviour {
 
     int count;
     bool chk, isfail;
-    public static bool temp;
+    public static bool isdefeated;
 
 
     public static bool isgetkey = false;
@@ -36,7 +36,7 @@ public class Enemy5 : MonoBehaviour {
             enemy_pos = lvl_5_pos3.transform.localPosition;
             enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);            
         }
-        temp = false;
+        isdefeated = false;
     }
 	
 	// Update is called once per frame
@@ -74,7 +74,7 @@ public class Enemy5 : MonoBehaviour {
         if (enemy.currentHealth <= 0f)
         {
             chk = true;
-            temp = true;
+            isdefeated = true;
         }
     }
 }

@@ -146,16 +146,16 @@ private int winlayer,doorlayer;
 		{
 			if(PlayerPrefs.GetInt("Levelnumber")==1 || PlayerPrefs.GetInt("Levelnumber")==9)
 			{
-				// The jail opens only when Enemy2 holds the key and both guards' temp flags are
+				// The jail opens only when Enemy2 holds the key and both guards' isdefeated flags are
 				// true. All three flags are cleared afterwards, so a second trigger entry cannot
 				// reopen it without meeting them again.
-				if(Enemy2.isgetkey==true && Enemy1.temp==true && Enemy2.temp==true)
+				if(Enemy2.isgetkey==true && Enemy1.isdefeated==true && Enemy2.isdefeated==true)
 				{
 					//open the first jail
 					jaildoor1.SetBool("open",true);
 					Enemy2.isgetkey=false;
-					Enemy1.temp=false;
-					Enemy2.temp=false;
+					Enemy1.isdefeated=false;
+					Enemy2.isdefeated=false;
 					// The siren turned on by a "cctv" trigger is silenced once the jail is opened.
 					alertsiren.GetComponent<AudioSource>().enabled=false;
 				}
@@ -185,24 +185,24 @@ private int winlayer,doorlayer;
 			}
 			else if(PlayerPrefs.GetInt("Levelnumber")==4 || PlayerPrefs.GetInt("Levelnumber")==12 || PlayerPrefs.GetInt("Levelnumber")==19)
 			{
-				if(Enemy2.isgetkey==true && Enemy1.temp==true && Enemy2.temp==true)
+				if(Enemy2.isgetkey==true && Enemy1.isdefeated==true && Enemy2.isdefeated==true)
 				{
 					lvl4jaildoor.SetBool("open",true);//open the fourth jail
 					Enemy2.isgetkey=false;
-					Enemy1.temp=false;
-					Enemy2.temp=false;
+					Enemy1.isdefeated=false;
+					Enemy2.isdefeated=false;
 					alertsiren.GetComponent<AudioSource>().enabled=false;
 
 				}
 			}
 			else if(PlayerPrefs.GetInt("Levelnumber")==5 || PlayerPrefs.GetInt("Levelnumber")==13 || PlayerPrefs.GetInt("Levelnumber")==17)
 			{
-				if(Enemy2.isgetkey==true && Enemy1.temp==true && Enemy2.temp==true)
+				if(Enemy2.isgetkey==true && Enemy1.isdefeated==true && Enemy2.isdefeated==true)
 				{
 					lvl5jaildoor.SetBool("open",true);//open the fifth jail
 					Enemy2.isgetkey=false;
-					Enemy1.temp=false;
-					Enemy2.temp=false;
+					Enemy1.isdefeated=false;
+					Enemy2.isdefeated=false;
 					alertsiren.GetComponent<AudioSource>().enabled=false;
 
 				}
@@ -220,12 +220,12 @@ private int winlayer,doorlayer;
 			}
 			else if(PlayerPrefs.GetInt("Levelnumber")==6 || PlayerPrefs.GetInt("Levelnumber")==14 || PlayerPrefs.GetInt("Levelnumber")==20 ||  PlayerPrefs.GetInt("Levelnumber")==16 || PlayerPrefs.GetInt("Levelnumber")==18)
 			{
-				if(Enemy2.isgetkey==true && Enemy2.temp==true)
+				if(Enemy2.isgetkey==true && Enemy2.isdefeated==true)
 				{
 					lvl8jaildoor.SetBool("open",true);//open the eigth jail
 					Enemy2.isgetkey=false;
 					alertsiren.GetComponent<AudioSource>().enabled=false;
-					Enemy2.temp=false;
+					Enemy2.isdefeated=false;
 				}
 			}
 
@@ -254,19 +254,19 @@ private int winlayer,doorlayer;
 		{
 			if(PlayerPrefs.GetInt("Levelnumber")==2 || PlayerPrefs.GetInt("Levelnumber")==10)
 			{
-				// The bag on levels 2 and 10 can only be taken once all four guards' temp flags
+				// The bag on levels 2 and 10 can only be taken once all four guards' isdefeated flags
 				// are set. Taking it ends the level through OnArrest.
-				if(Enemy1.temp==true && Enemy2.temp==true && Enemy3.temp==true && Enemy4.temp==true)
+				if(Enemy1.isdefeated==true && Enemy2.isdefeated==true && Enemy3.isdefeated==true && Enemy4.isdefeated==true)
 				{
 					bag2.SetActive(false);
 					handbag.SetActive(true);
 					isbag=true;
 					timevalue=true;
 					StartCoroutine("OnArrest");
-					Enemy1.temp=false;
-					Enemy2.temp=false;
-					Enemy3.temp=false;
-					Enemy4.temp=false;
+					Enemy1.isdefeated=false;
+					Enemy2.isdefeated=false;
+					Enemy3.isdefeated=false;
+					Enemy4.isdefeated=false;
 				}
 			}
 			// Levels 3 and 11 only pick up the bag here. The level ends later at the jail door and
@@ -279,7 +279,7 @@ private int winlayer,doorlayer;
 			}
 			if(PlayerPrefs.GetInt("Levelnumber")==5 || PlayerPrefs.GetInt("Levelnumber")==13 || PlayerPrefs.GetInt("Levelnumber")==17)
 			{
-				if(Enemy5.temp==true)
+				if(Enemy5.isdefeated==true)
 				{
 					timevalue=true;
 					StartCoroutine("OnArrest2");
@@ -287,18 +287,18 @@ private int winlayer,doorlayer;
 			}
 			if(PlayerPrefs.GetInt("Levelnumber")==6 || PlayerPrefs.GetInt("Levelnumber")==14 || PlayerPrefs.GetInt("Levelnumber")==20)
 			{
-				if(Enemy1.temp==true && Enemy3.temp==true && Enemy4.temp==true)
+				if(Enemy1.isdefeated==true && Enemy3.isdefeated==true && Enemy4.isdefeated==true)
 				{
 					timevalue=true;
 					StartCoroutine("OnArrest");
-					Enemy1.temp=false;
-					Enemy3.temp=false;
-					Enemy4.temp=false;
+					Enemy1.isdefeated=false;
+					Enemy3.isdefeated=false;
+					Enemy4.isdefeated=false;
 				}
 			}
 			if(PlayerPrefs.GetInt("Levelnumber")==7 || PlayerPrefs.GetInt("Levelnumber")==15)
 			{
-				if(Enemy1.temp==true && Enemy2.temp==true && Enemy3.temp==true && Enemy4.temp==true)
+				if(Enemy1.isdefeated==true && Enemy2.isdefeated==true && Enemy3.isdefeated==true && Enemy4.isdefeated==true)
 				{
 					// Global audio is muted for the level 7 and 15 ending. AudioListener.pause
 					// also affects the sorry clip, which is only unmuted again by OnResume,
@@ -306,21 +306,21 @@ private int winlayer,doorlayer;
 					AudioListener.pause=true;
 					timevalue=true;
 					StartCoroutine("OnArrest4");
-					Enemy1.temp=false;
-					Enemy2.temp=false;
-					Enemy3.temp=false;
-					Enemy4.temp=false;
+					Enemy1.isdefeated=false;
+					Enemy2.isdefeated=false;
+					Enemy3.isdefeated=false;
+					Enemy4.isdefeated=false;
 				}
 			}
 			if(PlayerPrefs.GetInt("Levelnumber")==8 || PlayerPrefs.GetInt("Levelnumber")==16 || PlayerPrefs.GetInt("Levelnumber")==18)
 			{
-				if(Enemy1.temp==true && Enemy2.temp==true && Enemy3.temp==true)
+				if(Enemy1.isdefeated==true && Enemy2.isdefeated==true && Enemy3.isdefeated==true)
 				{
 					timevalue=true;
 					StartCoroutine("OnArrest3");
-					Enemy1.temp=false;
-					Enemy2.temp=false;
-					Enemy4.temp=false;
+					Enemy1.isdefeated=false;
+					Enemy2.isdefeated=false;
+					Enemy4.isdefeated=false;
 				}
 			}
 		}
