@@ -102,7 +102,7 @@ public class Enemy1 : MonoBehaviour
             StartCoroutine("OnFail");
         }
         if (!chk)
-            bounce();
+            CheckDefeat();
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ public class Enemy1 : MonoBehaviour
         AudioListener.pause = true;
     }
 
-    void bounce()
+    void CheckDefeat()
     {
         // A health of 0.1 or lower counts as defeated; chk stops further checks for this instance,
         // and isdefeated allows only one drop across all Enemy1 instances.

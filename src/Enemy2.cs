@@ -96,7 +96,7 @@ public class Enemy2 : MonoBehaviour {
             StartCoroutine("OnFail");
         }
         if(!chk)
-        bounce();
+        CheckDefeat();
 	}
 
     IEnumerator OnFail()
@@ -115,7 +115,7 @@ public class Enemy2 : MonoBehaviour {
         AudioListener.pause = true;
     }
 
-    void bounce()
+    void CheckDefeat()
     {
         // Only one key is dropped across all Enemy2 instances, because isdefeated is static.
         if (enemy.currentHealth <= 0.1f && isdefeated == false)

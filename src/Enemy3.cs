@@ -75,7 +75,7 @@ public class Enemy3 : MonoBehaviour {
             StartCoroutine("OnFail");
         }
         if (!chk)
-            bounce();
+            CheckDefeat();
 	}
 
     IEnumerator OnFail()
@@ -94,7 +94,7 @@ public class Enemy3 : MonoBehaviour {
         AudioListener.pause = true;
     }
 
-    void bounce()
+    void CheckDefeat()
     {
         // A health of 0.1 or lower counts as defeated, and only the first Enemy3 to reach it drops
         // the pickup.

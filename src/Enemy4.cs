@@ -70,7 +70,7 @@ public class Enemy4 : MonoBehaviour {
             StartCoroutine("OnFail");
         }
         if (!chk)
-            bounce();
+            CheckDefeat();
 	}
 
     IEnumerator OnFail()
@@ -89,7 +89,7 @@ public class Enemy4 : MonoBehaviour {
         AudioListener.pause = true;
     }
 
-    void bounce()
+    void CheckDefeat()
     {
         if (enemy.currentHealth <= 0.1f && isdefeated == false)
         {

@@ -49,7 +49,7 @@ public class Enemy5 : MonoBehaviour {
             StartCoroutine("OnFail");
         }
         if (!chk)
-            bounce();
+            CheckDefeat();
 	}
 
     IEnumerator OnFail()
@@ -68,7 +68,7 @@ public class Enemy5 : MonoBehaviour {
         AudioListener.pause = true;
     }
 
-    void bounce()
+    void CheckDefeat()
     {
         // Defeat here needs health of 0 or lower, not 0.1, and it only sets the flags.
         if (enemy.currentHealth <= 0f)
