@@ -18,7 +18,7 @@ public class Enemy1 : MonoBehaviour
     public GameObject levelfailpanel, instruction;
     public GameObject key, dollar;
     public GameObject lvl_1_pos1, lvl_2_pos1, lvl_3_pos1, lvl_4_pos1, lvl_5_pos1, lvl_6_pos1, lvl_7_pos1, lvl_8_pos1;
-    Vector3 dollar_position,enemy_pos;
+    Vector3 dollar_position;
     public vWaypointArea lvl1waypoint1 ,lvl2waypoint1, lvl3waypoint1, lvl4waypoint, lvl5waypoint1, lvl6waypoint, lvl7waypoint1, lvl8waypoint2;
 
     public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
@@ -38,52 +38,44 @@ public class Enemy1 : MonoBehaviour
         // numbers; a level matched by no block leaves the enemy where the scene placed it.
         if (PlayerPrefs.GetInt("Levelnumber") == 1 ||PlayerPrefs.GetInt("Levelnumber") == 9)
         {
-            enemy_pos = lvl_1_pos1.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_1_pos1.transform.localPosition;
             enemy.pathArea = lvl1waypoint1;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 2 || PlayerPrefs.GetInt("Levelnumber") == 10)
         {
-            enemy_pos = lvl_2_pos1.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_2_pos1.transform.localPosition;
             enemy.pathArea = lvl2waypoint1;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 3  || PlayerPrefs.GetInt("Levelnumber") == 11)
         {
-            enemy_pos = lvl_3_pos1.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_3_pos1.transform.localPosition;
             enemy.pathArea = lvl3waypoint1;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 4 || PlayerPrefs.GetInt("Levelnumber") == 12 || PlayerPrefs.GetInt("Levelnumber") == 19)
         {
-            enemy_pos = lvl_4_pos1.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_4_pos1.transform.localPosition;
             enemy.pathArea = lvl4waypoint;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 5 || PlayerPrefs.GetInt("Levelnumber") == 13 || PlayerPrefs.GetInt("Levelnumber") == 17)
         {
-            enemy_pos = lvl_5_pos1.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_5_pos1.transform.localPosition;
             enemy.pathArea = lvl5waypoint1;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 6 || PlayerPrefs.GetInt("Levelnumber") == 14 || PlayerPrefs.GetInt("Levelnumber") == 20)
         {
             // Levels 6, 14 and 20 use the lvl_8 position and route, while levels 8, 16 and 18
             // further down use lvl_6.
-            enemy_pos = lvl_8_pos1.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_8_pos1.transform.localPosition;
             enemy.pathArea = lvl8waypoint2;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 7 || PlayerPrefs.GetInt("Levelnumber") == 15)
         {
-            enemy_pos = lvl_7_pos1.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_7_pos1.transform.localPosition;
             enemy.pathArea = lvl7waypoint1;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 8 || PlayerPrefs.GetInt("Levelnumber") == 16 || PlayerPrefs.GetInt("Levelnumber") == 18)
         {
-            enemy_pos = lvl_6_pos1.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_6_pos1.transform.localPosition;
             enemy.pathArea = lvl6waypoint;
         }
         // The static flag is shared by every Enemy1 in the scene and lives past scene loads, so it

@@ -18,7 +18,7 @@ public class Enemy3 : MonoBehaviour {
     public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
 
     public GameObject dollar, lvl2pos3, lvl_5_pos1, lvl_6_pos3, lvl_7_pos3, lvl_8_pos3;
-    Vector3 dollar_position, enemy_pos;
+    Vector3 dollar_position;
     public vWaypointArea lvl2waypoint, lvl5waypoint, lvl6waypoint, lvl7waypoint2, lvl8waypoint2;
 
     int count;
@@ -34,32 +34,27 @@ public class Enemy3 : MonoBehaviour {
         // In any other level the enemy keeps its scene position and route.
         if (PlayerPrefs.GetInt("Levelnumber") == 2 || PlayerPrefs.GetInt("Levelnumber") == 10)
         {
-            enemy_pos = lvl2pos3.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl2pos3.transform.localPosition;
             enemy.pathArea = lvl2waypoint;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 5 || PlayerPrefs.GetInt("Levelnumber") == 13 || PlayerPrefs.GetInt("Levelnumber") == 17)
         {
-            enemy_pos = lvl_5_pos1.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_5_pos1.transform.localPosition;
             enemy.pathArea = lvl5waypoint;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 6 || PlayerPrefs.GetInt("Levelnumber") == 14 || PlayerPrefs.GetInt("Levelnumber") == 20)
         {
-            enemy_pos = lvl_8_pos3.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_8_pos3.transform.localPosition;
             enemy.pathArea = lvl8waypoint2;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 7 || PlayerPrefs.GetInt("Levelnumber") == 15)
         {
-            enemy_pos = lvl_7_pos3.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_7_pos3.transform.localPosition;
             enemy.pathArea = lvl7waypoint2;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 8 || PlayerPrefs.GetInt("Levelnumber") == 16 || PlayerPrefs.GetInt("Levelnumber") == 18)
         {
-            enemy_pos = lvl_6_pos3.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_6_pos3.transform.localPosition;
             enemy.pathArea = lvl6waypoint;
         }
         // Resets the static drop flag that is shared by all Enemy3 instances.

@@ -17,7 +17,7 @@ public class Enemy4 : MonoBehaviour {
     public AudioSource collectsound;
 
     public GameObject dollar, lvl_2_pos4, lvl_5_pos2, lvl_7_pos4, lvl_8_pos4;
-    Vector3 dollar_position, enemy_pos;
+    Vector3 dollar_position;
     public vWaypointArea lvl2waypoint, lvl5waypoint, lvl7waypoint2;
 
     public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
@@ -34,28 +34,24 @@ public class Enemy4 : MonoBehaviour {
         dollar.SetActive(false);
         if (PlayerPrefs.GetInt("Levelnumber") == 2 || PlayerPrefs.GetInt("Levelnumber") == 10)
         {
-            enemy_pos = lvl_2_pos4.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_2_pos4.transform.localPosition;
             enemy.pathArea = lvl2waypoint;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 5 || PlayerPrefs.GetInt("Levelnumber") == 13 || PlayerPrefs.GetInt("Levelnumber") == 17)
         {
-            enemy_pos = lvl_5_pos2.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_5_pos2.transform.localPosition;
             enemy.pathArea = lvl5waypoint;
         }
         if (PlayerPrefs.GetInt("Levelnumber") == 7 || PlayerPrefs.GetInt("Levelnumber") == 15)
         {
-            enemy_pos = lvl_7_pos4.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);
+            enemy.transform.localPosition = lvl_7_pos4.transform.localPosition;
             enemy.pathArea = lvl7waypoint2;
         }
         // Only level 6 matches here, not 14 or 20, and no route is assigned, so the enemy keeps
         // the route set in the scene.
         if (PlayerPrefs.GetInt("Levelnumber") == 6)
         {
-            enemy_pos = lvl_8_pos4.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);            
+            enemy.transform.localPosition = lvl_8_pos4.transform.localPosition;
         }
         // Resets the static drop flag shared by all Enemy4 instances.
         isdefeated = false;

@@ -16,7 +16,6 @@ public class Enemy5 : MonoBehaviour {
     public GameObject key;
     public GameObject dollar;
     public GameObject lvl_5_pos3;
-    Vector3 enemy_pos;
     public vWaypointArea lvl5waypoint;
 
     public GameObject uicanves, thirdcamera, cam1, cam2, cam3, cam4, adcanves;
@@ -33,8 +32,7 @@ public class Enemy5 : MonoBehaviour {
         chk = false;
         if (PlayerPrefs.GetInt("Levelnumber") == 5 || PlayerPrefs.GetInt("Levelnumber") == 13 || PlayerPrefs.GetInt("Levelnumber") == 17)
         {
-            enemy_pos = lvl_5_pos3.transform.localPosition;
-            enemy.transform.localPosition = new Vector3(enemy_pos.x, enemy_pos.y, enemy_pos.z);            
+            enemy.transform.localPosition = lvl_5_pos3.transform.localPosition;
         }
         isdefeated = false;
     }
