@@ -14,7 +14,7 @@ public GameObject[] levels;
 public GameObject alertsiren,bag2,bag3,bag5,bag6,bag7,bag8,handbag,stick;
 public GameObject control,levelcompletepanel,pausepanel,levelfailpanel,instructions;
 private bool isbag;
-private bool timevalue;
+private bool timestopped;
 private int winlayer,doorlayer;
 	public Text timing;
 	private float timer;
@@ -38,7 +38,7 @@ private int winlayer,doorlayer;
 
 		control.SetActive(true);
 		isbag=false;
-		timevalue=false;
+		timestopped=false;
 		// The time scale is reset here because earlier panels may have left it near zero.
 		Time.timeScale=1;
 		instructions.SetActive(true);
@@ -62,10 +62,10 @@ private int winlayer,doorlayer;
 	void Update()
 	{
 
-		if(timevalue==false)
+		if(timestopped==false)
 		{
 
-			// The countdown only runs while timevalue is false. Any arrest or win path sets it
+			// The countdown only runs while timestopped is false. Any arrest or win path sets it
 			// true, which freezes the clock and hides the text below.
 			timer-=Time.deltaTime;
 			// Example: timer 125.7 gives minutes 2 and seconds 5, shown as "02:05".
@@ -81,7 +81,7 @@ private int winlayer,doorlayer;
 			}
 
 		}
-		if(timevalue==true)
+		if(timestopped==true)
 		{
 			timing.gameObject.SetActive(false);
 		}
@@ -237,7 +237,7 @@ private int winlayer,doorlayer;
 			if(PlayerPrefs.GetInt("Levelnumber")==1 || PlayerPrefs.GetInt("Levelnumber")==9)
 			{
 				jaildoor1.SetBool("open",false);
-				timevalue=true;
+				timestopped=true;
 				StartCoroutine("OnComplete");
 			}
 
@@ -245,7 +245,7 @@ private int winlayer,doorlayer;
 		// still counts as completion.
 		if(PlayerPrefs.GetInt("Levelnumber")==3 || PlayerPrefs.GetInt("Levelnumber")==4 || PlayerPrefs.GetInt("Levelnumber")==11 || PlayerPrefs.GetInt("Levelnumber")==12  || PlayerPrefs.GetInt("Levelnumber")==19)
 		{
-			timevalue=true;
+			timestopped=true;
 			 StartCoroutine("OnArrest3");
 		}
 		}
@@ -261,7 +261,7 @@ private int winlayer,doorlayer;
 					bag2.SetActive(false);
 					handbag.SetActive(true);
 					isbag=true;
-					timevalue=true;
+					timestopped=true;
 					StartCoroutine("OnArrest");
 					Enemy1.isdefeated=false;
 					Enemy2.isdefeated=false;
@@ -281,7 +281,7 @@ private int winlayer,doorlayer;
 			{
 				if(Enemy5.isdefeated==true)
 				{
-					timevalue=true;
+					timestopped=true;
 					StartCoroutine("OnArrest2");
 				}
 			}
@@ -289,7 +289,7 @@ private int winlayer,doorlayer;
 			{
 				if(Enemy1.isdefeated==true && Enemy3.isdefeated==true && Enemy4.isdefeated==true)
 				{
-					timevalue=true;
+					timestopped=true;
 					StartCoroutine("OnArrest");
 					Enemy1.isdefeated=false;
 					Enemy3.isdefeated=false;
@@ -304,7 +304,7 @@ private int winlayer,doorlayer;
 					// also affects the sorry clip, which is only unmuted again by OnResume,
 					// OnNext, OnHome or OnRestart.
 					AudioListener.pause=true;
-					timevalue=true;
+					timestopped=true;
 					StartCoroutine("OnArrest4");
 					Enemy1.isdefeated=false;
 					Enemy2.isdefeated=false;
@@ -316,7 +316,7 @@ private int winlayer,doorlayer;
 			{
 				if(Enemy1.isdefeated==true && Enemy2.isdefeated==true && Enemy3.isdefeated==true)
 				{
-					timevalue=true;
+					timestopped=true;
 					StartCoroutine("OnArrest3");
 					Enemy1.isdefeated=false;
 					Enemy2.isdefeated=false;
